@@ -60,6 +60,7 @@ namespace BuruPostInstaller.PostInstallationWizard.Steps.Models
 		/// </summary>
 		public ObservableCollection<InstallationTask> GenerateTasks()
 		{
+			var post = new PostInstaller(KnownPaths.ProgramDirectory, KnownPaths.ConfigDirectory);
 			var tasks = new List<InstallationTask>();
 
 			tasks.Add(new InstallationTask("Check license", task =>

@@ -1,0 +1,19 @@
+namespace Rebex.BuruSftp.BuruPostInstaller;
+
+public interface IErrorHandler
+{
+    /// <summary>
+    /// Reports an error that stops the current step; returns false.
+    /// </summary>
+    bool ShowError(string caption);
+
+    /// <summary>
+    /// Reports an error and asks whether to go on; true to continue.
+    /// </summary>
+    bool ShowRecoverableError(string caption);
+}
+
+public static class ErrorHandler
+{
+    public static IErrorHandler Current { get; set; } = null!;
+}
