@@ -23,8 +23,7 @@ namespace BuruPostInstaller.Components
 		{
 			if (!RadioMode || value is true)
 				return Inverse ? !(bool)value : value;
-			// Binding.DoNothing is not returned; null goes back to the source.
-			return null;
+			return Binding.DoNothing;
 		}
 	}
 }
