@@ -54,7 +54,6 @@ public class PostInstallerTests : IDisposable
         var post = new PostInstaller(ProgramDirectory, ConfigDirectory);
 
         post.DeleteOldFiles();
-        post.ConfigFilesInit();
         post.ConfigFilesPatchOther();
 
         Assert.Equal([Path.Combine(ProgramDirectory, "burusftp.exe")], Directory.GetFiles(ProgramDirectory));
