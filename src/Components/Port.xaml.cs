@@ -32,7 +32,7 @@ namespace BuruPostInstaller.Components
 			// Propagates IsEnabled to the inner box explicitly.
 			if (e.Property == IsEnabledProperty)
 			{
-				nbSshPort.IsEnabled = IsEnabled;
+				nbPort.IsEnabled = IsEnabled;
 			}
 		}
 
