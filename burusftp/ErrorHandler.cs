@@ -5,12 +5,12 @@ public interface IErrorHandler
     /// <summary>
     /// Reports an error that stops the current step; returns false.
     /// </summary>
-    bool ShowError(string caption);
+    bool ShowError(string message);
 
     /// <summary>
     /// Reports an error and asks whether to go on; true to continue.
     /// </summary>
-    bool ShowRecoverableError(string caption);
+    bool ShowRecoverableError(string message);
 }
 
 public static class ErrorHandler

@@ -10,13 +10,13 @@ public class RecordingErrorHandler : IErrorHandler
 {
     public List<string> Errors { get; } = new();
 
-    public bool ShowError(string caption)
+    public bool ShowError(string message)
     {
-        Errors.Add(caption);
+        Errors.Add(message);
         return false;
     }
 
-    public bool ShowRecoverableError(string caption) => ShowError(caption);
+    public bool ShowRecoverableError(string message) => ShowError(message);
 }
 
 [CollectionDefinition(nameof(ErrorHandler))]

@@ -9,18 +9,18 @@ public class ErrorHandlerWin : IErrorHandler
     /// <summary>
     /// Always returns false so callers treat the error as a stop.
     /// </summary>
-    public bool ShowError(string caption)
+    public bool ShowError(string message)
     {
-        MessageBox.Show(caption, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+        MessageBox.Show(message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
         return false;
     }
 
     /// <summary>
     /// True only when the user picks OK; Cancel or closing the box gives false.
     /// </summary>
-    public bool ShowRecoverableError(string caption)
+    public bool ShowRecoverableError(string message)
         => MessageBox.Show(
-            caption + " Do you wish to continue?",
+            message + " Do you wish to continue?",
             "Error",
             MessageBoxButton.OKCancel,
             MessageBoxImage.Exclamation) == MessageBoxResult.OK;
