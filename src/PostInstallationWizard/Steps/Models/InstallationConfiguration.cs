@@ -179,15 +179,15 @@ namespace BuruPostInstaller.PostInstallationWizard.Steps.Models
 
 			if (SshServiceConfiguration.StartImmediately)
 			{
-				// Links the start task to the service under the program directory.
-				var dependentTask = TaskReference.ForSftpService(KnownPaths.ProgramDirectory);
-				tasks.Add(new InstallationTask("Start SSH/SFTP service", () => post.StartService(SshServiceConfiguration), dependentTask));
+				// Watches the startup log that the service writes under the program directory.
+				var startupLogSetup = TaskReference.ForSftpService(KnownPaths.ProgramDirectory);
+				tasks.Add(new InstallationTask("Start SSH/SFTP service", () => post.StartService(SshServiceConfiguration), startupLogSetup));
 			}
 
 			if (WAServiceConfiguration.StartImmediately)
 			{
-				var dependentTask = TaskReference.ForWebAdmin(KnownPaths.ProgramDirectory);
-				tasks.Add(new InstallationTask("Start Web Administration service", () => post.StartWA(WAServiceConfiguration), dependentTask));
+				var startupLogSetup = TaskReference.ForWebAdmin(KnownPaths.ProgramDirectory);
+				tasks.Add(new InstallationTask("Start Web Administration service", () => post.StartWA(WAServiceConfiguration), startupLogSetup));
 			}
 
 			return new ObservableCollection<InstallationTask>(tasks);
