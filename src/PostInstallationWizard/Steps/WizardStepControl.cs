@@ -9,8 +9,7 @@ namespace BuruPostInstaller.PostInstallationWizard.Steps;
 /// </summary>
 public class WizardStepControl : UserControl
 {
-    /// <return>
-    ///       <c>true</c> if navigation to the next step is allowed.</return>
+    /// <returns><c>true</c> if navigation to the next step is allowed.</returns>
     public virtual bool OnNext() => true;
 
     /// <summary>Determines whether the step allows to proceed to the next step.</summary>

@@ -30,9 +30,7 @@ namespace BuruPostInstaller.PostInstallationWizard.Steps
         /// <summary>
         /// Invariant culture keeps the port text free of culture grouping separators.
         /// </summary>
-        public static string DefaultWAHttpPortString =>
-            8880
-                .ToString(CultureInfo.InvariantCulture);
+        public static string DefaultWAHttpPortString => 8880.ToString(CultureInfo.InvariantCulture);
 
         /// <summary>
         /// Single() throws unless the default list holds exactly one address.
